@@ -302,6 +302,7 @@ public class Gamemanager : MonoBehaviour {
 	}
 	private void OnChangeSpacs()
 	{
+		Spacs.SetActive(true);
 		if(dataSpacs <= SpacsSprites.Length){
 			dataSpacs = dataSpacs + 1;
 		}
