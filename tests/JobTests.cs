@@ -19,19 +19,28 @@ public class JobTests
 		string offline = Player.Run("", env: "ADS_OFFLINE=1")[0];
 		Assert.DoesNotContain("load count", offline);
 		Assert.Matches("Alert: No Internet: Please connect to the internet \\[OK\\]\n(.|\n)*== MainScene\nDoll: Doll\n", offline);
+
+		foreach (string kind in new[] { "banner", "interstitial" })
+		{
+			string oneFailed = Player.Run("", env: "ADS_NO_FILL=" + kind)[0];
+			Assert.DoesNotContain("Alert:", oneFailed);
+			Assert.Matches("load count: 1\n(.|\n)*== MainScene\nDoll: Doll\n", oneFailed);
+		}
 	}
 
 	[Fact]
 	public void Saved_outfit_shows_the_defaults_at_first_and_what_was_saved_after_a_restart()
 	{
 		string folder = Directory.CreateTempSubdirectory().FullName;
-		string[] first = Player.Run("startGame OnChangeShirt goToMainMenu", folder: folder);
+		string[] first = Player.Run("startGame OnChangeShirt OnChangeBag OnChangeBag goToMainMenu", folder: folder);
 		Assert.Contains("Ad: banner YOUR_BANNER_AD_UNIT_ID shown", first[0]);
 		Assert.EndsWith("Hair: Hair1\nNeck: Neck1\nShirt: Shirt1\nPant: Pant1\nShoes: Shoes1\nbag: bag1\nWindow_Weather: Window_Weather1\nBackGround: BackGround\nbt-sound: soundOn\nBackGround scale: 1.13\n", first[0]);
-		Assert.Contains("Shirt: Shirt2\n", first[3]);
+		Assert.Contains("Shirt: Shirt2\n", first[5]);
+		Assert.DoesNotContain("\nbag: ", first[5]);
 
 		string restarted = Player.Run("", folder: folder)[0];
 		Assert.Contains("== MainScene\nDoll: Doll\nHair: Hair1\nNeck: Neck1\nShirt: Shirt2\n", restarted);
+		Assert.DoesNotContain("\nbag: ", restarted);
 	}
 
 	[Theory]

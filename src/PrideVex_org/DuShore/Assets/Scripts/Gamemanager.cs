@@ -199,6 +199,7 @@ public class Gamemanager : MonoBehaviour {
 		databag = PlayerPrefs.GetInt("bag");
 		if(databag < 1){
 			bag.GetComponent<SpriteRenderer>().sprite = bagSprites[bagSprites.Length-1];
+			bag.GetComponent<SpriteRenderer>().enabled = false;
 		}
 		else{
 			bag.GetComponent<SpriteRenderer>().sprite = bagSprites[databag-1];

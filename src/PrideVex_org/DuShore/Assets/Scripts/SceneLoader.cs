@@ -27,7 +27,7 @@ public class SceneLoader : MonoBehaviour {
 		loadCount++;
 		Debug.Log("load count: "+loadCount);
 		
-		if(loadCount == 2)
+		if(loadCount + failCount == 2)
 		{
 			UnityEngine.SceneManagement.SceneManager.LoadScene ("MainScene");
 		}
@@ -40,6 +40,10 @@ public class SceneLoader : MonoBehaviour {
 		if(failCount == 2)
 		{
 			MobileNativePopups.OpenAlertDialog("No Internet", "Please connect to the internet", "OK", () =>  UnityEngine.SceneManagement.SceneManager.LoadScene ("MainScene"));
+		}
+		else if(loadCount + failCount == 2)
+		{
+			UnityEngine.SceneManagement.SceneManager.LoadScene ("MainScene");
 		}
 	}
 }
