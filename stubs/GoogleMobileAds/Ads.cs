@@ -1,6 +1,7 @@
 // Stand-in for the Google Mobile Ads service (GoogleMobileAds.Api), which is not rebuilt here: a load is answered
 // on a later frame, loaded, or failed while the environment variable ADS_OFFLINE is set (every ad) or ADS_NO_FILL
-// names the ad's kind (banner or interstitial); Show prints what the player would see. Only the members that the game calls.
+// names the ad's kind (banner or interstitial); Show prints what the player would see. Only the members that the
+// game calls.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
