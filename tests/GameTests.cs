@@ -6,8 +6,8 @@ using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
-// One test a job of DuShore, through the player's scenes and taps as the game runs.
-public class JobTests
+// DuShore as a player plays it: its scenes and taps, run through the player.
+public class GameTests
 {
 	[Fact]
 	public void Loading_opens_MainScene_when_both_ads_load_or_after_the_No_Internet_alert()
